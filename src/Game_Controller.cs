@@ -145,6 +145,9 @@ public class Game_Controller : MonoBehaviour {
 		}
 
 		if (gameStatus == "Fuel_Empty") {
+			GameObject.Find ("FuelEmpty").GetComponent<AudioSource> ().Play ();
+			Watch_Video_Menu ();
+			Time.timeScale = 0f;
 		} 
 	}
 
