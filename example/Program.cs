@@ -3,6 +3,7 @@
 // own handlers and the trigger messages that the engine's physics would send.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -167,10 +168,7 @@ public static class Program {
 
 	// The active one of parking_1..3 or Des_1..3.
 	public static GameObject Active (string station) {
-		for (int i = 1; i <= 3; i++)
-			if (GameObject.Find (station + i) != null)
-				return GameObject.Find (station + i);
-		return null;
+		return Enumerable.Range (1, 3).Select (i => GameObject.Find (station + i)).FirstOrDefault (g => g != null);
 	}
 
 	static void Main () {

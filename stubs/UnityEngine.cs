@@ -20,8 +20,7 @@ namespace UnityEngine {
 
 		// Like the engine, finds only components on objects that are active in the hierarchy.
 		public static T FindObjectOfType<T> () where T : Object {
-			GameObject found = GameObject.scene.FirstOrDefault (g => g.activeInHierarchy && g.GetComponent<T> () != null);
-			return found == null ? null : found.GetComponent<T> ();
+			return GameObject.scene.Where (g => g.activeInHierarchy).Select (g => g.GetComponent<T> ()).FirstOrDefault (c => c != null);
 		}
 	}
 
