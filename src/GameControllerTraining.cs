@@ -81,6 +81,7 @@ public class GameControllerTraining : MonoBehaviour {
 
     public void Btn_MainMenu_Tut()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(0);
     }
 

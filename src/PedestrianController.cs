@@ -23,7 +23,7 @@ public class PedestrianController : MonoBehaviour
 
 	void UpdateSpeed(out float carSpeed)
 	{
-		carSpeed = body.velocity.z;
+		carSpeed = body.velocity.magnitude;
 	}
 
 	void OnAIUpdate(float steering, float brake, float throttle, bool isUpSideDown)

@@ -192,7 +192,7 @@ public class Game_Tests {
 	}
 
 	[Fact]
-	public void Pause_In_Training_Opens_The_Training_Menu () {
+	public void Pause_In_Training_Opens_The_Training_Menu_And_Its_Buttons_Leave_It () {
 		Game_Controller round = Round (true);
 		GameControllerTraining training = Object.FindObjectOfType<GameControllerTraining> ();
 		round.Pause ();
@@ -201,6 +201,10 @@ public class Game_Tests {
 		training.Btn_Resume ();
 		Assert.False (training.pauseMenu.activeSelf);
 		Assert.Equal (1f, Time.timeScale);
+		round.Pause ();
+		training.Btn_MainMenu_Tut ();
+		Assert.Equal (1f, Time.timeScale);
+		Assert.Equal (0, Application.loadedLevel);
 	}
 
 	[Fact]
