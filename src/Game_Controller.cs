@@ -32,9 +32,9 @@ public class Game_Controller : MonoBehaviour {
 	public void HeadLigths()
 	{
 		// Flips the bus controller's headlight flag, then shows the sprite for its new state.
-		FindObjectOfType<RCCCarControllerV2>().GetComponent<RCCCarControllerV2>().headLightsOn = !FindObjectOfType<RCCCarControllerV2>().GetComponent<RCCCarControllerV2>().headLightsOn;
+		FindObjectOfType<RCCCarControllerV2>().headLightsOn = !FindObjectOfType<RCCCarControllerV2>().headLightsOn;
 
-		if(FindObjectOfType<RCCCarControllerV2>().GetComponent<RCCCarControllerV2>().headLightsOn) {
+		if(FindObjectOfType<RCCCarControllerV2>().headLightsOn) {
 
 			headLigths.GetComponent<Image>().sprite = Resources.Load<Sprite>("headlight-on");
 		}
@@ -155,7 +155,7 @@ public class Game_Controller : MonoBehaviour {
 		// Looks up parking_1 to parking_N by name; with a length of 3 they fill slots 0 to 2. Find
 		// needs them active at scene start.
 		for (int i=1; i<=BusStationLength; i++) {
-			Bus_Stations[i-1] = GameObject.Find("parking_"+i).gameObject;
+			Bus_Stations[i-1] = GameObject.Find("parking_"+i);
 		}
 	}
 
@@ -171,10 +171,10 @@ public class Game_Controller : MonoBehaviour {
 		}
 		for (int i=0; i<BusStationLength; i++) {
 			if (i != randomStation) {
-				Bus_Stations [i].gameObject.SetActive (false);
+				Bus_Stations [i].SetActive (false);
 				last_Bus_Station = randomStation;
 			} else {
-				Bus_Stations [i].gameObject.SetActive (true);
+				Bus_Stations [i].SetActive (true);
 				Bus_Stations [i].GetComponent<Stop_Passenger> ().Active_Passengers ();
 			}
 		}
@@ -182,7 +182,7 @@ public class Game_Controller : MonoBehaviour {
 
 	void Get_Destinations() {
 		for (int i=1; i<=DesStationLength; i++) {
-			Des_Stations[i-1] = GameObject.Find("Des_"+i).gameObject;
+			Des_Stations[i-1] = GameObject.Find("Des_"+i);
 		}
 	}
 
@@ -196,10 +196,10 @@ public class Game_Controller : MonoBehaviour {
 		}
 		for (int i=0; i<DesStationLength; i++) {
 			if (i != randomStation) {
-				Des_Stations [i].gameObject.SetActive (false);
+				Des_Stations [i].SetActive (false);
 				last_Des_Station = randomStation;
 			} else {
-				Des_Stations [i].gameObject.SetActive (true);
+				Des_Stations [i].SetActive (true);
 			}
 		}
 	}

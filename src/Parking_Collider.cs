@@ -38,13 +38,13 @@ public class Parking_Collider : MonoBehaviour {
 		GameObject[] passengers = GameObject.FindGameObjectsWithTag("Passenger");
 		foreach (GameObject passenger in passengers) {
 			passenger.GetComponent<Animation> ().Play ("Take 001");
-			passenger.GetComponent<Nav_Agent_Target> ().SetTarget (Bus.transform.FindChild ("Door").transform.position);
+			passenger.GetComponent<Nav_Agent_Target> ().SetTarget (Bus.transform.FindChild ("Door").position);
 		}
 		yield return new WaitForSeconds (3f);
 		foreach (GameObject passenger in passengers) {
 			passenger.SetActive (false);
 		}
-		Bus.gameObject.GetComponent <RCCCarControllerV2> ().enabled = true;
+		Bus.GetComponent <RCCCarControllerV2> ().enabled = true;
 		GameObject.Find ("Game_Controller").GetComponent<Game_Controller> ().Assign_New_Des_Station ();
 		GameObject.Find ("Coins_Manager").GetComponent<Coins_Manager> ().AddCoins ();
 	}

@@ -29,9 +29,9 @@ public class Tut_Dest_Collider : MonoBehaviour {
 		Bus.GetComponent<Bus_Passenger> ().Set_Paseenger_Active (2);
 		GameObject[] passengers = GameObject.FindGameObjectsWithTag ("Passenger");
 		foreach (GameObject passenger in passengers) {
-			passenger.transform.position = Bus.transform.FindChild ("Door").transform.position;
+			passenger.transform.position = Bus.transform.FindChild ("Door").position;
 			passenger.GetComponent<Animation> ().Play ("Take 001");
-			passenger.GetComponent<Nav_Agent_Target> ().SetTarget (transform.FindChild ("People_Point").transform.position);
+			passenger.GetComponent<Nav_Agent_Target> ().SetTarget (transform.FindChild ("People_Point").position);
 			yield return new WaitForSeconds (0.5f);
 		}
 		yield return new WaitForSeconds (3f);

@@ -29,7 +29,7 @@ public class Tut_Parking_Collider : MonoBehaviour {
 		GameObject[] passengers = GameObject.FindGameObjectsWithTag ("Passenger");
 		foreach (GameObject passenger in passengers) {
 			passenger.GetComponent<Animation> ().Play ("Take 001");
-			passenger.GetComponent<Nav_Agent_Target> ().SetTarget (Bus.transform.FindChild ("Door").transform.position);
+			passenger.GetComponent<Nav_Agent_Target> ().SetTarget (Bus.transform.FindChild ("Door").position);
 		}
 		yield return new WaitForSeconds (3f);
 		foreach (GameObject passenger in passengers) {

@@ -15,7 +15,7 @@ namespace UnityEngine {
 		public string name;
 
 		public static implicit operator bool (Object o) {
-			return (object) o != null;
+			return o != null;
 		}
 
 		// Like the engine, finds only components on objects that are active in the hierarchy.
@@ -38,8 +38,6 @@ namespace UnityEngine {
 			transform = AddComponent<Transform> ();
 			scene.Add (this);
 		}
-
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeInHierarchy {
 			get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
